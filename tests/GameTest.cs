@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in's state is static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from the example's scene 0, with the game's output captured.</summary>
+public abstract class GameTest : IDisposable
+{
+    private readonly StringWriter output = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+
+    protected GameTest()
+    {
+        Console.SetOut(output);
+        Engine.Reset();
+        Scenes.Register();
+        Engine.LoadScene(0);
+    }
+
+    public void Dispose() => Console.SetOut(console);
+
+    protected string Log => output.ToString();
+    protected static int Scene => SceneManager.GetActiveScene().buildIndex;
+
+    /// <summary>Types one line of the example's input.</summary>
+    protected static void Type(string line) => Assert.Equal("", Program.Command(line.Split(' ')));
+
+    protected void StartLevel()
+    {
+        Type("click StartGame");
+        Type("wait 0.02");
+        Assert.Equal(1, Scene);
+    }
+
+    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+}
