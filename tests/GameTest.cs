@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
     public void Dispose() => Console.SetOut(console);
 
     protected string Log => output.ToString();
+    protected int Count(string text) => Log.Split(text).Length - 1;
     protected static int Scene => SceneManager.GetActiveScene().buildIndex;
 
     /// <summary>Types one line of the example's input.</summary>

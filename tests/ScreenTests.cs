@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,17 @@ public class ScreenTests : GameTest
         Assert.Contains("[audio] play MenuClick", Log);
         Assert.Contains("[audio] stop ThemeIntro", Log);
         Assert.Contains("[audio] play GameMusic", Log);
+    }
+
+    [Fact]
+    public void TheStartRunsTypedInputFromTheMenuIntoARoom()
+    {
+        Engine.Reset();
+        Console.SetIn(new StringReader("click StartGame\nwait 1\nmove 20 0\nwait 3\n"));
+        Program.Main();
+        Assert.Contains("[audio] play GameMusic", Log);
+        Assert.Contains("scene 1, health 10", Log);
+        Assert.Contains("scene 1, health 9", Log);
     }
 
     [Fact]
