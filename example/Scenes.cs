@@ -59,7 +59,7 @@ public static class Scenes
         Room("BasicRoom", 20, 0, 5, BasicEnemy(24, 0));
         var rammer = Enemy("RammingEnemy", 0, 24, Forms.Sun);
         Add<Rigidbody2D>(rammer);
-        Add<EnemyAIAdvancedMoon>(rammer, "accelerationValue", 6f, "pinballForce", 6f);
+        Add<EnemyAIAdvancedMoon>(rammer, "accelerationValue", 6f);
         Room("RammingRoom", 0, 20, 5, rammer);
         Room("ShooterRoom", -20, 0, 8, Shooter(-20, 0));
         Room("BossRoom", 0, -30, 8, Boss(0, -34));
