@@ -33,17 +33,17 @@ public class BossHealth : MonoBehaviour
     {
         if (bossAI.GetCurrentPhase() == 2)
         {
-            // Hits of phaseTwoWeakness's form are scaled by resistanceMultiplier, others by
+            // Hits of phaseTwoResistance's form are scaled by resistanceMultiplier, others by
             // weaknessMultiplier. With defaults, 2 damage of that form removes 0.7 and any other
             // form removes 2.
-            currentHealth -= damageType == phaseTwoWeakness ? amount * resistanceMultiplier : amount * weaknessMultiplier;
+            currentHealth -= damageType == phaseTwoResistance ? amount * resistanceMultiplier : amount * weaknessMultiplier;
             if (currentHealth <= 0f)
                 StartCoroutine(Death());
         }
         else if (bossAI.GetCurrentPhase() == 1)
         {
-            // Same scaling with phaseOneWeakness.
-            currentHealth -= damageType == phaseOneWeakness ? amount * resistanceMultiplier : amount * weaknessMultiplier;
+            // Same scaling with phaseOneResistance.
+            currentHealth -= damageType == phaseOneResistance ? amount * resistanceMultiplier : amount * weaknessMultiplier;
             if (currentHealth <= 0f)
             {
                 bossAI.ChangePhase();

@@ -10,8 +10,8 @@ public class WinScreen : MonoBehaviour
     }
     public void MainMenu()
     {
-        // Plays win music again just before leaving for the menu scene.
-        AudioManager.instance.Play("WinMusic");
+        // Stops the win music before leaving for the menu scene.
+        AudioManager.instance.StopAudio("WinMusic");
         SceneManager.LoadScene(0);
     }
     public void ExitGame()
