@@ -88,6 +88,7 @@ public class ScreenTests : GameTest
         Type("click MainMenu");
         Type("wait 0.02");
         Assert.Equal(0, Scene);
+        Assert.Contains("[audio] stop WinMusic", Log);
         Type("click ExitGame");
         Assert.True(Engine.HasQuit);
     }
