@@ -8,26 +8,20 @@ public class PlayerTests : GameTest
 
     private static float Health => Find<Slider>("HealthBar").value;
 
-    /// <summary>A sun ray as the player's attack script would fire it: instantiated facing its target.</summary>
-    private static GameObject SunRay(float x, float y, float angle)
+    /// <summary>A projectile's prefab instantiated as its script's owner would: a sun ray facing its target, a homing shot.</summary>
+    private static GameObject Shoot<T>(string name, string tag, float x, float y, float angle = 0f) where T : MonoBehaviour, new()
     {
-        var prefab = Engine.Prefab("SunRay");
-        prefab.tag = "PlayerAddtl";
+        var prefab = Engine.Prefab(name);
+        prefab.tag = tag;
         prefab.AddComponent<Rigidbody2D>();
         Engine.Set(prefab.AddComponent<Collider2D>(), "isTrigger", true);
-        prefab.AddComponent<SunRay>();
+        prefab.AddComponent<T>();
         return Object.Instantiate(prefab, new Vector3(x, y), Quaternion.Euler(0f, 0f, angle));
     }
 
-    private static GameObject Homing(float x, float y)
-    {
-        var prefab = Engine.Prefab("HomingProjectile");
-        prefab.tag = "BossProjectile";
-        prefab.AddComponent<Rigidbody2D>();
-        Engine.Set(prefab.AddComponent<Collider2D>(), "isTrigger", true);
-        prefab.AddComponent<Homing>();
-        return Object.Instantiate(prefab, new Vector3(x, y), Quaternion.identity);
-    }
+    private static GameObject SunRay(float x, float y, float angle) => Shoot<SunRay>("SunRay", "PlayerAddtl", x, y, angle);
+
+    private static GameObject Homing(float x, float y) => Shoot<Homing>("HomingProjectile", "BossProjectile", x, y);
 
     [Fact]
     public void HealthBarFollowsHitsAndHealingUpToMax()
