@@ -79,9 +79,10 @@ public static class Scenes
     {
         var enemy = Enemy("BasicEnemy", x, y, Forms.Moon);
         Add<Rigidbody2D>(enemy);
-        Add<NavMeshAgent>(enemy, "speed", 3f, "stoppingDistance", 1f);
+        Add<NavMeshAgent>(enemy, "speed", 3f, "stoppingDistance", 0.9f);
         var weapon = Make("Weapon", x, y, enemy.transform);
-        Circle(weapon, 1.5f, true);
+        // Triggers no larger than their body, so a projectile meets the body with them.
+        Circle(weapon, 0.5f, true);
         Add<EnemyBasicSwing>(weapon);
         var animator = Add<Animator>(weapon);
         Engine.AddAnimationEvent(animator, "Swing", "Swing", 0.3f);
@@ -115,10 +116,10 @@ public static class Scenes
         Add<BossEyeFollow>(eyeball, "pupil", Make("Pupil", x, y + 0.5f, eyeball.transform).transform, "eyeball", eyeball.transform, "eyeRadius", 0.5f);
         // The boss's other parts pass boss projectiles through, as the projectiles themselves do.
         var moonArea = Make("MoonArea", x, y, boss.transform, "BossProjectile");
-        Circle(moonArea, 4f, true);
+        Circle(moonArea, 1.5f, true);
         var helper = Add<BossMoonHelper>(moonArea);
         var weapon = Make("Weapon", x, y, boss.transform, "BossProjectile");
-        Circle(weapon, 2.5f, true);
+        Circle(weapon, 1.5f, true);
         var weaponAnimator = Add<Animator>(weapon);
         Engine.AddAnimationEvent(weaponAnimator, "Slash", "Slash", 0.4f);
         Engine.AddAnimationEvent(weaponAnimator, "Slam", "Smash", 0.6f);
@@ -128,13 +129,14 @@ public static class Scenes
             "spawnPoints", new[] { Point(4, 0, spawnPoints), Point(-4, 0, spawnPoints), Point(0, 4, spawnPoints), Point(0, -4, spawnPoints) },
             "cometPrefab", Projectile<Comet>("Comet", "BossProjectile", 0.3f),
             "jupiterPrefab", Projectile<Jupiter>("Jupiter", "BossProjectile", 0.8f, "jupiterBitPrefab", Projectile<JupiterBit>("JupiterBit", "BossProjectile", 0.2f)),
-            "eyeball", eyeball, "weaponAnimator", weaponAnimator, "attackRange", 2.5f,
+            "eyeball", eyeball, "weaponAnimator", weaponAnimator, "attackRange", 1.9f,
             "projectileSpawnPoint", Make("ProjectileSpawnPoint", x, y + 2f, boss.transform).transform,
             "spawnPointContainer", spawnPoints, "MoonRenderer", Add<SpriteRenderer>(moonArea));
-        var moonSplit = Projectile<MoonSplitProjectile>("MoonSplit", "BossProjectile", 0.3f);
         Add<BossWeapon>(weapon, "helper", helper, "bossAI", bossAI, "rotationPoint", weapon.transform,
             "spawnPointOne", Point(x - 1, y + 1.5f, weapon), "spawnPointTwo", Point(x, y + 1.5f, weapon), "spawnPointThree", Point(x + 1, y + 1.5f, weapon),
-            "prefabOne", moonSplit, "prefabTwo", moonSplit, "prefabThree", moonSplit);
+            "prefabOne", Projectile<MoonSplitProjectile>("MoonSplitLeft", "BossProjectile", 0.3f),
+            "prefabTwo", Projectile<MoonSplitProjectile>("MoonSplitMiddle", "BossProjectile", 0.3f),
+            "prefabThree", Projectile<MoonSplitProjectile>("MoonSplitRight", "BossProjectile", 0.3f));
         Add<BossHealth>(boss, "phaseOneWeakness", Forms.Moon, "phaseOneResistance", Forms.Sun, "phaseTwoWeakness", Forms.Sun, "phaseTwoResistance", Forms.Moon);
         return boss;
     }

@@ -52,10 +52,12 @@ public class BossTests : GameTest
         var swing = Find<PlayerSwing>("SwingArea");
         swing.ClearList();
         swing.Swing();
+        SunRay(0f, -31.6f, 270f);
+        Type("wait 0.1");
         var boss = Find<BossHealth>("Boss");
         boss.TakeDamage(60f, Forms.Sun);
         Assert.Equal(1, Find<BossAI>("Boss").GetCurrentPhase());
-        boss.TakeDamage(3f, Forms.Moon);
+        boss.TakeDamage(2.8f, Forms.Moon);
         Assert.Equal(2, Find<BossAI>("Boss").GetCurrentPhase());
         Assert.Null(GameObject.Find("Eyeball"));
         Type("wait 1.1");
@@ -88,7 +90,7 @@ public class BossTests : GameTest
         Assert.Contains("[audio] play BossSlash", Log);
         Assert.Contains("Smashing", Log);
         Assert.Contains("[audio] play BossSmash", Log);
-        Assert.NotNull(GameObject.Find("MoonSplit(Clone)"));
+        Assert.NotNull(GameObject.Find("MoonSplitLeft(Clone)"));
         Assert.False(Find<SpriteRenderer>("MoonArea").enabled);
         Assert.True(Health <= 100f - 1f - 3f);
         float y = boss.position.y;

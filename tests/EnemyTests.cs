@@ -23,7 +23,7 @@ public class EnemyTests : GameTest
     {
         Type("move 20 0");
         Type("wait 1.5");
-        Assert.Equal(21f, GameObject.Find("BasicEnemy").transform.position.x, 2);
+        Assert.Equal(20.9f, GameObject.Find("BasicEnemy").transform.position.x, 2);
         Assert.Contains("[audio] play EnemyBasicSwing", Log);
         Assert.Equal(9f, Find<UnityEngine.UI.Slider>("HealthBar").value);
     }
@@ -51,7 +51,7 @@ public class EnemyTests : GameTest
         Type("wait 0.02");
         var swing = Find<EnemyBasicSwing>("Weapon");
         swing.Swing();
-        Type("move 23 0");
+        Type("move 23.5 0");
         Type("wait 0.02");
         swing.Swing();
         Assert.Equal(9f, Find<UnityEngine.UI.Slider>("HealthBar").value);

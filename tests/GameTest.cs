@@ -37,5 +37,18 @@ public abstract class GameTest : IDisposable
         Assert.Equal(1, Scene);
     }
 
+    /// <summary>A projectile's prefab instantiated as its script's owner would: a sun ray facing its target, a homing shot.</summary>
+    protected static GameObject Shoot<T>(string name, string tag, float x, float y, float angle = 0f) where T : MonoBehaviour, new()
+    {
+        var prefab = Engine.Prefab(name);
+        prefab.tag = tag;
+        prefab.AddComponent<Rigidbody2D>();
+        Engine.Set(prefab.AddComponent<Collider2D>(), "isTrigger", true);
+        prefab.AddComponent<T>();
+        return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y), Quaternion.Euler(0f, 0f, angle));
+    }
+
+    protected static GameObject SunRay(float x, float y, float angle) => Shoot<SunRay>("SunRay", "PlayerAddtl", x, y, angle);
+
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 }

@@ -8,19 +8,6 @@ public class PlayerTests : GameTest
 
     private static float Health => Find<Slider>("HealthBar").value;
 
-    /// <summary>A projectile's prefab instantiated as its script's owner would: a sun ray facing its target, a homing shot.</summary>
-    private static GameObject Shoot<T>(string name, string tag, float x, float y, float angle = 0f) where T : MonoBehaviour, new()
-    {
-        var prefab = Engine.Prefab(name);
-        prefab.tag = tag;
-        prefab.AddComponent<Rigidbody2D>();
-        Engine.Set(prefab.AddComponent<Collider2D>(), "isTrigger", true);
-        prefab.AddComponent<T>();
-        return Object.Instantiate(prefab, new Vector3(x, y), Quaternion.Euler(0f, 0f, angle));
-    }
-
-    private static GameObject SunRay(float x, float y, float angle) => Shoot<SunRay>("SunRay", "PlayerAddtl", x, y, angle);
-
     private static GameObject Homing(float x, float y) => Shoot<Homing>("HomingProjectile", "BossProjectile", x, y);
 
     [Fact]
