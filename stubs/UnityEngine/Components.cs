@@ -2,6 +2,7 @@
 // use. Art and audio are blank placeholders; the audio device prints what plays.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -94,14 +95,7 @@ namespace UnityEngine
     /// <summary>Orthographic, 5 world units from its centre to the top of a 1600 x 900 screen.</summary>
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                var found = Engine.objects.Find(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>() != null);
-                return found?.GetComponent<Camera>();
-            }
-        }
+        public static Camera main => Engine.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
