@@ -31,7 +31,7 @@ public class BossHealth : MonoBehaviour
     }
     public void TakeDamage(float amount, Forms damageType)
     {
-        if (bossAI.GetCurrentPhase() == 2)
+        if (bossAI.GetCurrentPhase() == 2 && currentHealth > 0f)
         {
             // Hits of phaseTwoResistance's form are scaled by resistanceMultiplier, others by
             // weaknessMultiplier. With defaults, 2 damage of that form removes 0.7 and any other

@@ -33,7 +33,7 @@ public class Jupiter : MonoBehaviour
         // i runs 1..numProjectiles. With 8 bits the angles are 45, 90, ... 360.
         for (int i = 1; i < numProjectiles + 1; i++)
         {
-            Instantiate(jupiterBitPrefab, transform.position, Quaternion.identity).GetComponent<JupiterBit>().SetDirection(360 / numProjectiles * i);
+            Instantiate(jupiterBitPrefab, transform.position, Quaternion.identity).GetComponent<JupiterBit>().SetDirection(360f / numProjectiles * i);
         }
         AudioManager.instance.Play("JupiterExplosion");
         // Destroying the object also ends this coroutine.
