@@ -148,7 +148,8 @@ public static class Scenes
         Add<Room>(room, "enemiesInRoom", new[] { enemy });
     }
 
-    private static GameObject Projectile<T>(string name, string tag, float radius, params object[] fields) where T : MonoBehaviour, new()
+    /// <summary>A projectile's prefab: tagged, with a body, a trigger circle and its script.</summary>
+    public static GameObject Projectile<T>(string name, string tag, float radius, params object[] fields) where T : MonoBehaviour, new()
     {
         var prefab = Engine.Prefab(name);
         prefab.tag = tag;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class BossTests : GameTest
@@ -10,8 +9,6 @@ public class BossTests : GameTest
         // Room to take the boss's attacks for the length of a test.
         Engine.Set(Find<PlayerHealth>("Player"), "maxHealth", 100f);
     }
-
-    private static float Health => Find<Slider>("HealthBar").value;
 
     private void WakeBossAtPhaseTwo()
     {

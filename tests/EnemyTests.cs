@@ -5,8 +5,6 @@ public class EnemyTests : GameTest
 {
     public EnemyTests() => StartLevel();
 
-    private static void Hide() => Engine.Set(Find<FormManager>("Player"), "isVisible", false);
-
     [Fact]
     public void RoomWakesItsEnemiesOnceWhenThePlayerEnters()
     {
@@ -25,7 +23,7 @@ public class EnemyTests : GameTest
         Type("wait 1.5");
         Assert.Equal(20.9f, GameObject.Find("BasicEnemy").transform.position.x, 2);
         Assert.Contains("[audio] play EnemyBasicSwing", Log);
-        Assert.Equal(9f, Find<UnityEngine.UI.Slider>("HealthBar").value);
+        Assert.Equal(9f, Health);
     }
 
     [Fact]
@@ -54,7 +52,7 @@ public class EnemyTests : GameTest
         Type("move 23.5 0");
         Type("wait 0.02");
         swing.Swing();
-        Assert.Equal(9f, Find<UnityEngine.UI.Slider>("HealthBar").value);
+        Assert.Equal(9f, Health);
     }
 
     [Fact]
@@ -69,9 +67,9 @@ public class EnemyTests : GameTest
         body.constraints = RigidbodyConstraints2D.FreezePosition;
         Type("move " + body.transform.position.x + " " + body.transform.position.y);
         Type("wait 0.02");
-        float health = Find<UnityEngine.UI.Slider>("HealthBar").value;
+        float health = Health;
         Type("wait 1.5");
-        Assert.InRange(health - Find<UnityEngine.UI.Slider>("HealthBar").value, 1f, 2f);
+        Assert.InRange(health - Health, 1f, 2f);
     }
 
     [Fact]
@@ -97,7 +95,7 @@ public class EnemyTests : GameTest
         Type("wait 1.5");
         Assert.Contains("[audio] play SatelliteLaser", Log);
         Assert.Equal("ShooterLeft", Find<SpriteRenderer>("ShooterEnemy").sprite.name);
-        Assert.Equal(9f, Find<UnityEngine.UI.Slider>("HealthBar").value);
+        Assert.Equal(9f, Health);
         Type("move -20 5");
         Type("wait 0.02");
         Assert.Equal("ShooterLeft", Find<SpriteRenderer>("ShooterEnemy").sprite.name);

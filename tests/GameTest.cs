@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in's state is static: tests run one at a time.
@@ -40,15 +41,15 @@ public abstract class GameTest : IDisposable
     /// <summary>A projectile's prefab instantiated as its script's owner would: a sun ray facing its target, a homing shot.</summary>
     protected static GameObject Shoot<T>(string name, string tag, float x, float y, float angle = 0f) where T : MonoBehaviour, new()
     {
-        var prefab = Engine.Prefab(name);
-        prefab.tag = tag;
-        prefab.AddComponent<Rigidbody2D>();
-        Engine.Set(prefab.AddComponent<Collider2D>(), "isTrigger", true);
-        prefab.AddComponent<T>();
-        return UnityEngine.Object.Instantiate(prefab, new Vector3(x, y), Quaternion.Euler(0f, 0f, angle));
+        return UnityEngine.Object.Instantiate(Scenes.Projectile<T>(name, tag, 0.5f), new Vector3(x, y), Quaternion.Euler(0f, 0f, angle));
     }
 
     protected static GameObject SunRay(float x, float y, float angle) => Shoot<SunRay>("SunRay", "PlayerAddtl", x, y, angle);
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    protected static float Health => Find<Slider>("HealthBar").value;
+
+    /// <summary>Turns off the player's visibility in FormManager, so enemies do not see it.</summary>
+    protected static void Hide() => Engine.Set(Find<FormManager>("Player"), "isVisible", false);
 }

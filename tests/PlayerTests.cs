@@ -1,12 +1,9 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class PlayerTests : GameTest
 {
     public PlayerTests() => StartLevel();
-
-    private static float Health => Find<Slider>("HealthBar").value;
 
     private static GameObject Homing(float x, float y) => Shoot<Homing>("HomingProjectile", "BossProjectile", x, y);
 
@@ -34,7 +31,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void SwingHitsEnemiesInRangeUntilTheyDie()
     {
-        Engine.Set(Find<FormManager>("Player"), "isVisible", false);
+        Hide();
         Type("move 25 0");
         Type("wait 0.1");
         var swing = Find<PlayerSwing>("SwingArea");
@@ -67,7 +64,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void SunRayFliesAlongItsRightAndHitsAnEnemy()
     {
-        Engine.Set(Find<FormManager>("Player"), "isVisible", false);
+        Hide();
         Type("move 0 20");
         Type("wait 0.04");
         var ray = SunRay(0f, 21f, 90f);
