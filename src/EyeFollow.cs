@@ -15,9 +15,9 @@ public class EyeFollow : MonoBehaviour
         // Needs an object named "Player" in the scene at Start, or Find returns null.
         var direction = player.position - transform.position;
         direction.Normalize();
-        float roatationZ = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        float rotationZ = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
         // Subtracting 90 makes the sprite's up axis face the player rather than its right axis.
-        transform.rotation = Quaternion.Euler(0f, 0f, roatationZ - 90f);
+        transform.rotation = Quaternion.Euler(0f, 0f, rotationZ - 90f);
     }
 }
