@@ -85,7 +85,7 @@ public class BossAI : MonoBehaviour
     {
         // Homing spawn points move with the player, so volleys appear at fixed offsets around the
         // player rather than the boss.
-        spawnPointContainer.transform.position = player.transform.position;
+        spawnPointContainer.transform.position = player.position;
         UpdateTimers();
         if (currentPhase == 1)
         {
